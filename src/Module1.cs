@@ -7,10 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Reflection;
 using Obsalin;
-using SunnyUI;
-using Funcs = Obsalin.Funcs;
-using Idcs = Obsalin.IDatabase;
-using Classes = Obsalin.Classes;
 using Newtonsoft.Json.Linq;
 using System.Windows.Forms;
 

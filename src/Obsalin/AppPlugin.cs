@@ -5,9 +5,6 @@
 using System.Threading.Tasks;
 using Obsalin;
 using System.Windows.Forms;
-using Idcs = Obsalin.IDatabase;
-using Cls = Obsalin.Classes;
-using Serenity.Extensions;
 using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

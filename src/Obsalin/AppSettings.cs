@@ -26,6 +26,8 @@ public class AppSettings
 
     public string FilterUrls { get; set; }
 
+    public string BaseUrl { get; set; }
+
     public AppSettings()
     {
         Username = "";
@@ -40,5 +42,6 @@ public class AppSettings
         IntervalDetailMin = 1;
         IntervalDetailMax = 5;
         FilterUrls = "uace8f3ue2ea8faf7ad367bace764uc8";
+        BaseUrl = System.Environment.GetEnvironmentVariable("OLX_BASE_URL") ?? "https://www.olx.co.id";
     }
 }

@@ -1,9 +1,19 @@
+
 using System.Windows.Forms;
 using Sunny.UI;
+using Newtonsoft.Json;
 
 namespace Obsalin
 {
     public partial class FrmOlxCoIdSetting : UIEditForm
     {
+        public readonly AppSettings Settings;
+
+        public FrmOlxCoIdSetting(AppSettings settings)
+        {
+            InitializeComponent();
+            Settings = JsonConvert.DeserializeObject<AppSettings>(JsonConvert.SerializeObject(settings));
+            propertyGrid.SelectedObject = Settings;
+        }
     }
 }

@@ -1,0 +1,10 @@
+namespace Obsalin;
+
+public class LeadTarget
+{
+    public string Id { get; set; }
+
+    public string UserId { get; set; }
+
+    public string Url { get; set; }
+}
