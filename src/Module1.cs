@@ -3,12 +3,7 @@
  * XorEncode and XorDecode XOR each character with a repeating key, so they are identical and
  * applying either twice restores the input.
  */
-using System.Linq;
 using System.Text;
-using System.Reflection;
-using Obsalin;
-using Newtonsoft.Json.Linq;
-using System.Windows.Forms;
 
 
 /// <summary>

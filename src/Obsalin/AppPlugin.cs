@@ -3,11 +3,6 @@
  * the template form is given it, and the lifecycle methods forward to the main form.
  */
 using System.Threading.Tasks;
-using Obsalin;
-using System.Windows.Forms;
-using RestSharp;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 
 namespace Obsalin
