@@ -36,37 +36,29 @@ internal class Module1
 
     public static string XorEncode(string text, string key)
     {
-        StringBuilder np = new StringBuilder();
+        StringBuilder result = new StringBuilder();
         int n = 0;
         while (n < text.Length)
         {
-            char tr = text[n];
             // The key repeats over the text: with a 3-character key, position 4 uses key[1]. An
             // empty key throws DivideByZeroException unless the text is also empty.
-            int re = n % key.Length;
-            char krj = key[re];
-            char c = (char)(tr ^ krj);
-            np.Append(c);
+            result.Append((char)(text[n] ^ key[n % key.Length]));
             n = n + 1;
         }
 
-        return np.ToString();
+        return result.ToString();
     }
 
     public static string XorDecode(string text, string key)
     {
-        StringBuilder np = new StringBuilder();
+        StringBuilder result = new StringBuilder();
         int n = 0;
         while (n < text.Length)
         {
-            char tr = text[n];
-            int re = n % key.Length;
-            char krj = key[re];
-            char c = (char)(tr ^ krj);
-            np.Append(c);
+            result.Append((char)(text[n] ^ key[n % key.Length]));
             n = n + 1;
         }
 
-        return np.ToString();
+        return result.ToString();
     }
 }
